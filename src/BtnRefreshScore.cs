@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// This component has no behaviour of its own.
+/// </summary>
+public class BtnRefreshScore : MonoBehaviour {	
+}
