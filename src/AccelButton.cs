@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AccelButton : MonoBehaviour {
+	public AxisCarController ac;
+	public bool loaded;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AxisCarController : MonoBehaviour {
+	public int gearDelta;
+	public bool useHyro;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BrakeButton : MonoBehaviour {
+	public AxisCarController ac;
+	public bool loaded;
+}
