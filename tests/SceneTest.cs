@@ -21,6 +21,10 @@ public abstract class SceneTest {
 		return go.GetComponent<T>() ?? go.AddComponent<T>();
 	}
 
+	protected static void Click (Component button) {
+		button.gameObject.SendMessage("OnClick");
+	}
+
 	// A UILabel with a LangLabel, as the menu's labels are built.
 	protected static UILabel LangText (string name, Transform parent, string en, string ru) {
 		UILabel label = Make<UILabel>(name, parent);
