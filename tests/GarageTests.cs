@@ -3,45 +3,6 @@ using UnityEngine;
 using Xunit;
 
 public class GarageTests : SceneTest {
-	// A car's Upgradable (77 bhp, 116 Nm) with the named upgrades as children, each raising power
-	// and torque by 1.2 and saved as not installed.
-	static Upgradable Car (string name, string carName, Transform parent, params string[] upgrades) {
-		Upgradable car = Make<Upgradable>(name, parent);
-		car.car_name = carName;
-		car.powa = 77f;
-		car.powa_rpm = 5600f;
-		car.moment = 116f;
-		car.moment_rpm = 3400f;
-		car.max_rpm = 6000f;
-		car.upgrades = new GameObject[upgrades.Length];
-		for (int i = 0; i < upgrades.Length; i++) {
-			Upgrade up = Make<Upgrade>(upgrades[i], car.transform);
-			up.kind = upgrades[i];
-			up.cap_eng = "Upgrade " + upgrades[i];
-			up.cap_rus = "Деталь " + upgrades[i];
-			up.k_powa = up.k_moment = 1.2f;
-			up.k_powa_rmp = up.k_moment_rmp = up.k_max_rmp = 1f;
-			car.upgrades[i] = up.gameObject;
-			ObscuredPrefs.SetInt(carName + "_" + upgrades[i], 0);
-		}
-		return car;
-	}
-
-	static UpgradeButton Button (string upgrade, params string[] exclude) {
-		UpgradeButton button = Make<UpgradeButton>("btn_" + upgrade);
-		button.gameObject.AddComponent<UIPlaySound>();
-		Make<UILabel>("Label", button.transform);
-		Make<UILabel>("LabelAlready", button.transform);
-		button.upgrade_caption = upgrade;
-		button.exclude = exclude;
-		button.Init();
-		return button;
-	}
-
-	static UILabel Label (Component owner, string name) {
-		return (UILabel)owner.transform.FindChild(name).GetComponent(typeof(UILabel));
-	}
-
 	static string Text (string name) {
 		return ((UILabel)GameObject.Find(name).GetComponent(typeof(UILabel))).text;
 	}
@@ -88,6 +49,8 @@ public class GarageTests : SceneTest {
 		car.upgrades[1].GetComponent<Upgrade>().kind = "turbo";
 		UpgradeButton turbo = Button("turbo");
 		UpgradeButton compressor = Button("compressor");
+		turbo.Init();
+		compressor.Init();
 
 		Click(turbo);
 		Assert.Equal("installed", Label(turbo, "LabelAlready").text);
@@ -112,9 +75,11 @@ public class GarageTests : SceneTest {
 		Upgradable car = Car("Upgradable", "Uaz", null, "turbo");
 		new GameObject("uaz_body");
 		UpgradeButton button = Button("turbo", "uaz_body");
+		button.Init();
 
 		Assert.Equal("cant be installed to this car", Label(button, "LabelAlready").text);
 		Assert.Equal(Color.red, Label(button, "LabelAlready").color);
+		Assert.Equal(0f, button.GetComponent<UIPlaySound>().volume);
 		Click(button);
 		Assert.Equal(77f, car.powa);
 		Assert.Equal(0, ObscuredPrefs.GetInt("Uaz_turbo", 0));
