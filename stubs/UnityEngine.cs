@@ -41,7 +41,7 @@ namespace UnityEngine {
 		}
 
 		public static void Destroy (Object obj) {
-			GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
+			GameObject go = (GameObject)obj;
 			foreach (Transform child in go.transform.children.ToArray()) Destroy(child.gameObject);
 			go.destroyed = true;
 			foreach (Component c in go.components) c.destroyed = true;
