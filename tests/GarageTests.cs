@@ -3,10 +3,6 @@ using UnityEngine;
 using Xunit;
 
 public class GarageTests : SceneTest {
-	static string Text (string name) {
-		return ((UILabel)GameObject.Find(name).GetComponent(typeof(UILabel))).text;
-	}
-
 	[Theory]
 	[InlineData("EN", "POWER:92bhp/5600rpm\nTORQUE:139NM/3400rpm\nWEIGHT:1045kg\nDRIVE:RWD", "\nUpgrade turbo", "full stock")]
 	[InlineData("RU", "МОЩЬ:92л.с/5600об\nМОМЕНТ:139НМ/3400об\nВЕС:1045кг\nПРИВОД:ЗАДНИЙ", "\nДеталь turbo", "полный сток")]

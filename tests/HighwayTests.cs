@@ -99,8 +99,8 @@ public class HighwayTests : SceneTest {
 	public void UpdateShowsTheLabelsAndRecyclesTheRoad () {
 		Open(true);
 		DriveTo(250.4f, 3);
-		Assert.Equal("250 m / 1.5 km", ((UILabel)GameObject.Find("label_distance").GetComponent(typeof(UILabel))).text);
-		Assert.Equal("13:30", ((UILabel)GameObject.Find("label_time").GetComponent(typeof(UILabel))).text);
+		Assert.Equal("250 m / 1.5 km", Text("label_distance"));
+		Assert.Equal("13:30", Text("label_time"));
 		Assert.Equal(new float[] { 100f, 200f }, Positions("road(Clone)"));
 		Assert.Equal(new float[] { 300f }, Positions("road_so(Clone)"));
 		Assert.Equal(500, highway.SO_distance);

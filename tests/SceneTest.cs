@@ -69,6 +69,10 @@ public abstract class SceneTest {
 		return (UILabel)owner.transform.FindChild(name).GetComponent(typeof(UILabel));
 	}
 
+	protected static string Text (string name) {
+		return ((UILabel)GameObject.Find(name).GetComponent(typeof(UILabel))).text;
+	}
+
 	protected static void Click (Component button) {
 		button.gameObject.SendMessage("OnClick");
 	}
