@@ -35,8 +35,8 @@ public class Measure : MonoBehaviour {
 	void FixedUpdate(){
 		if (inited){
 			if (car.rigidbody.velocity.z > 0){
-				if (Mathf.Abs(car.rigidbody.velocity.z) > result_maxspeed){
-					result_maxspeed = car.rigidbody.velocity.z;
+				if (Mathf.Abs(car.rigidbody.velocity.z) * 3.6f > result_maxspeed){
+					result_maxspeed = car.rigidbody.velocity.z * 3.6f;
 				}
 
 				if (!started){
@@ -65,9 +65,8 @@ public class Measure : MonoBehaviour {
 				result_100kmh = Time.timeSinceLevelLoad - start_time;
 			}
 
-			// Converts m/s to km/h; while timing runs this overwrites the peak with the current
-			// speed.
-			result_maxspeed = (Mathf.Abs (car.rigidbody.velocity.z)) * 3.6f;
+			// Converts m/s to km/h and keeps the peak.
+			result_maxspeed = Mathf.Max (result_maxspeed, (Mathf.Abs (car.rigidbody.velocity.z)) * 3.6f);
 		}
 	}
 	

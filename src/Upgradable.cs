@@ -33,7 +33,7 @@ public class Upgradable : MonoBehaviour {
 	
 	public void LoadUpgrades() {
 		float oldpowa = powa;
-		lang = ObscuredPrefs.GetString ("Lang", "RU");
+		lang = ObscuredPrefs.GetString ("Lang", "EN");
 		list = string.Empty;
 		
 		foreach (GameObject go2 in upgrades) {

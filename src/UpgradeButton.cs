@@ -24,7 +24,7 @@ public class UpgradeButton : MonoBehaviour {
 			}
 		}
 
-		lang = ObscuredPrefs.GetString ("Lang", "RU");
+		lang = ObscuredPrefs.GetString ("Lang", "EN");
 		
 		CheckInstalled ();
 

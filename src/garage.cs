@@ -5,9 +5,7 @@ public class Garage : MonoBehaviour {
 	string lang;
 	public Upgradable u2107, u2115, uUaz, u2101, u2106;
 	void Start () {
-		// Garage defaults to "RU" when no language is stored, while the other screens default to
-		// "EN", so a fresh install shows Russian here.
-		lang = ObscuredPrefs.GetString("Lang","RU");
+		lang = ObscuredPrefs.GetString("Lang","EN");
 		UILabel pow2107 = (UILabel)GameObject.Find("l2107").GetComponent(typeof(UILabel));
 		UILabel powUaz = (UILabel)GameObject.Find("lUaz").GetComponent(typeof(UILabel));
 		UILabel pow2115 = (UILabel)GameObject.Find("l2115").GetComponent(typeof(UILabel));

@@ -35,7 +35,7 @@ public class Map : MonoBehaviour {
 		}
 	}
 
-	void FixedUpdate () {
+	void Update () {
 		// Once a load has started, further input is ignored so the scene load is not requested
 		// twice.
 		if (pressed) return;
@@ -57,6 +57,7 @@ public class Map : MonoBehaviour {
 						if (Mathf.Abs(touch.position.x - Screen.width*GameObject.Find("Level"+i.ToString()).transform.position.x/1037f)+
 						    Mathf.Abs(touch.position.y - (Screen.height-Screen.height*GameObject.Find("Level"+i.ToString()).transform.position.y/577f))<40){
 							youare_rect = new Rect(Screen.width*GameObject.Find("Level"+i.ToString()).transform.position.x/1037f-5,Screen.height*GameObject.Find("Level"+i.ToString()).transform.position.y/577f-50,234,71);
+							pressed = true;
 							ObscuredPrefs.SetInt("Level",i);
 							string gameplaceName = "highway" + ObscuredPrefs.GetInt("Level",1).ToString();
 							Application.LoadLevel(gameplaceName);

@@ -138,6 +138,7 @@ public class TimingTests : SceneTest {
 		measure.Init(car.gameObject);
 		car.velocity = new Vector3(0f, 0f, 10f);
 		At(1f, 10f);
+		Assert.Contains(":36 ", measure.laMaxSpeed.text);
 		At(3f, 20f);
 	}
 
@@ -168,6 +169,10 @@ public class TimingTests : SceneTest {
 		Assert.Equal("Accel 0-100km/h:3.0 s", measure.la100kmh.text);
 		Assert.Equal("Time 0-400m:3.0 s", measure.la400m.text);
 		Assert.Equal("Time 0-1000m:4.0 s", measure.la1000m.text);
+
+		car.velocity = new Vector3(0f, 0f, 20f);
+		At(9f, 1400f);
+		Assert.Equal("Max Speed:108 km/h", measure.laMaxSpeed.text);
 	}
 
 	[Fact]

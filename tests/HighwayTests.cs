@@ -203,15 +203,15 @@ public class SceneryTests : SceneTest {
 	[Fact]
 	public void MapOnWindowsStartsTheSavedLevelOnSpace () {
 		Map map = OpenMap(RuntimePlatform.WindowsPlayer, 0);
-		map.gameObject.SendMessage("FixedUpdate");
+		map.gameObject.SendMessage("Update");
 		Assert.Equal("map", Application.loadedLevelName);
 
 		Input.keysUp.Add(KeyCode.Space);
-		map.gameObject.SendMessage("FixedUpdate");
+		map.gameObject.SendMessage("Update");
 		Assert.Equal("highway3", Application.loadedLevelName);
 
 		Application.loadedLevelName = "map";
-		map.gameObject.SendMessage("FixedUpdate");
+		map.gameObject.SendMessage("Update");
 		Assert.Equal("map", Application.loadedLevelName);
 	}
 
@@ -220,17 +220,21 @@ public class SceneryTests : SceneTest {
 		Map map = OpenMap(RuntimePlatform.Android, 0);
 		Input.touches = new Touch[] { new Touch { position = new Vector2(10f, 10f) } };
 		Time.timeSinceLevelLoad = 0.5f;
-		map.gameObject.SendMessage("FixedUpdate");
+		map.gameObject.SendMessage("Update");
 		Assert.Equal("map", Application.loadedLevelName);
 		Time.timeSinceLevelLoad = 1.5f;
-		map.gameObject.SendMessage("FixedUpdate");
+		map.gameObject.SendMessage("Update");
 		Assert.Equal("highway3", Application.loadedLevelName);
 
 		map = OpenMap(RuntimePlatform.Android, 1);
 		Input.touches = new Touch[] { new Touch { position = new Vector2(Screen.width * 500f / 1037f + 10f, Screen.height - Screen.height * 300f / 577f) } };
-		map.gameObject.SendMessage("FixedUpdate");
+		map.gameObject.SendMessage("Update");
 		Assert.Equal(5, ObscuredPrefs.GetInt("Level", 1));
 		Assert.Equal("highway5", Application.loadedLevelName);
+
+		Application.loadedLevelName = "map";
+		map.gameObject.SendMessage("Update");
+		Assert.Equal("map", Application.loadedLevelName);
 	}
 
 	[Fact]
