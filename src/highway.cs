@@ -193,7 +193,7 @@ public class Highway : MonoBehaviour {
 
 		ld.text = Mathf.Round(car.transform.position.z) + " m / " + (wayLength / 1000f).ToString() + " km";
 		// Fractional hour to minutes: 13.5 gives "13:30".
-		lt.text = Mathf.Floor(ts.Cycle.Hour)+":"+ (string.Format ("{0:00}", Mathf.RoundToInt (60f * ((float)ts.Cycle.Hour - Mathf.Floor (ts.Cycle.Hour)))));
+		lt.text = Mathf.Floor(ts.Cycle.Hour)+":"+ (string.Format ("{0:00}", Mathf.RoundToInt (60f * (ts.Cycle.Hour - Mathf.Floor (ts.Cycle.Hour)))));
 
 		//для финиша
 		if (car.transform.position.z > wayLength){

@@ -20,7 +20,7 @@ public class Illumination : MonoBehaviour {
 		// Random 200..399 frame interval spreads the checks of many lamps across different frames.
 		cc_max = 200 + UnityEngine.Random.Range (0, 200);
 
-		TOD_Sky ts = (TOD_Sky)GameObject.Find ("Sky Dome").gameObject.GetComponent (typeof(TOD_Sky));
+		TOD_Sky ts = (TOD_Sky)GameObject.Find ("Sky Dome").GetComponent (typeof(TOD_Sky));
 		bool night =  ts.Cycle.Hour < 8 || ts.Cycle.Hour > 18;
 
 		if (night) {

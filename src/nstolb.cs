@@ -18,7 +18,7 @@ public class nstolb : MonoBehaviour {
 		nightPrepared = !hw.isNight;
 		// Random 200..399 frame interval staggers checks across poles.
 		cc_max = 200 + UnityEngine.Random.Range (0, 200);
-		TOD_Sky ts = (TOD_Sky)GameObject.Find ("Sky Dome").gameObject.GetComponent (typeof(TOD_Sky));
+		TOD_Sky ts = (TOD_Sky)GameObject.Find ("Sky Dome").GetComponent (typeof(TOD_Sky));
 		bool night =  ts.Cycle.Hour < 8 || ts.Cycle.Hour > 18;
 		for (int k=0;k<lights.Length;k++){
 			lights[k].gameObject.SetActive (night);
