@@ -87,7 +87,6 @@ public class UpgradeButton : MonoBehaviour {
 			Upgradable up2 = (Upgradable)GameObject.Find ("Upgradable").GetComponent (typeof(Upgradable));
 			installed = up2.IsInstalled (upgrade_caption);
 			
-			UIPlaySound ps = (UIPlaySound)GetComponent (typeof(UIPlaySound));
 			if (lang == "EN") {
 				ll.text = up.cap_eng;
 				if (installed) {
