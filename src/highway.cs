@@ -14,7 +14,7 @@ public class Highway : MonoBehaviour {
 	public bool  UseSpecialVehicle;
 	[HideInInspector] public GameObject car;
 	public int road_length =3; 
-	private int cc=0;
+	private int sectorIndex=0;
 	public Transform sky;
 	private string DebugInfoFPS;
 	public bool showFps = false;
@@ -28,7 +28,7 @@ public class Highway : MonoBehaviour {
 
 	private Transform cam;
 	private Transform carcam;
-	private float vc = 0f; 
+	private float distanceSinceSpawn = 0f; 
 
 	public int rowNum =0;
 
@@ -146,37 +146,37 @@ public class Highway : MonoBehaviour {
 	void  Update() {
 		// Checks one sector per frame in round-robin order rather than all of them.
 		if (road_length > 0) {
-			cc++;
-			if (cc > road_length-1) {
-				cc = 0;
+			sectorIndex++;
+			if (sectorIndex > road_length-1) {
+				sectorIndex = 0;
 			}
 
 
 
 			// A sector more than 200 m behind the car jumps forward by road_length * 100; with 3
 			// sectors, one at z = 0 moves to z = 300.
-			if (car.transform.position.z - sector [cc].position.z > 200f) {
+			if (car.transform.position.z - sector [sectorIndex].position.z > 200f) {
 				// Special segments are replaced by the first plain pattern before recycling, so
 				// each one appears only once.
-				if (sector[cc].gameObject.tag == "segment_special"){
-					Vector3 pp = new Vector3(sector[cc].position.x,sector[cc].position.y,sector[cc].position.z);
-					Destroy (sector[cc].gameObject);
-					sector[cc] = null;
-					sector[cc] = Instantiate(pattern[0]) as Transform;
-					sector[cc].position = pp; 
+				if (sector[sectorIndex].gameObject.tag == "segment_special"){
+					Vector3 pp = new Vector3(sector[sectorIndex].position.x,sector[sectorIndex].position.y,sector[sectorIndex].position.z);
+					Destroy (sector[sectorIndex].gameObject);
+					sector[sectorIndex] = null;
+					sector[sectorIndex] = Instantiate(pattern[0]) as Transform;
+					sector[sectorIndex].position = pp; 
 				}
 
-				sector [cc].position += new Vector3 (0, 0, road_length* 100);
+				sector [sectorIndex].position += new Vector3 (0, 0, road_length* 100);
 
 				// SO_distance doubles each time it is passed, so the special sector appears at 1x,
 				// 2x, 4x... of the starting value.
 				if (car.transform.position.z > SO_distance){
 					SO_distance = SO_distance + SO_distance;
-					Vector3 pp2 = new Vector3(sector[cc].position.x,sector[cc].position.y,sector[cc].position.z);
-					Destroy (sector[cc].gameObject);
-					sector[cc] = null;
-					sector[cc] = Instantiate(pattern_so) as Transform;
-					sector[cc].position = pp2; 
+					Vector3 pp2 = new Vector3(sector[sectorIndex].position.x,sector[sectorIndex].position.y,sector[sectorIndex].position.z);
+					Destroy (sector[sectorIndex].gameObject);
+					sector[sectorIndex] = null;
+					sector[sectorIndex] = Instantiate(pattern_so) as Transform;
+					sector[sectorIndex].position = pp2; 
 				}
             
 			}
@@ -239,9 +239,9 @@ public class Highway : MonoBehaviour {
 		}
 		// Accumulates forward distance travelled; every vehicle_density metres of travel attempts
 		// to spawn one vehicle.
-		vc += car.rigidbody.velocity.z * Time.deltaTime;
-		if (vc > vehicle_density) {
-			vc =0f;
+		distanceSinceSpawn += car.rigidbody.velocity.z * Time.deltaTime;
+		if (distanceSinceSpawn > vehicle_density) {
+			distanceSinceSpawn =0f;
 
 			AddVehicle ();
 		}

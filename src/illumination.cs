@@ -8,8 +8,8 @@ public class Illumination : MonoBehaviour {
 	
 	private Highway hw;
 	private bool nightPrepared;
-	private int cc;
-	private int cc_max;
+	private int frameCount;
+	private int checkInterval;
 
 	public float NightValue = 2f;
 	
@@ -18,7 +18,7 @@ public class Illumination : MonoBehaviour {
 		hw = (Highway)GameObject.Find ("highway").GetComponent (typeof(Highway));
 		nightPrepared = !hw.isNight;
 		// Random 200..399 frame interval spreads the checks of many lamps across different frames.
-		cc_max = 200 + UnityEngine.Random.Range (0, 200);
+		checkInterval = 200 + UnityEngine.Random.Range (0, 200);
 
 		TOD_Sky ts = (TOD_Sky)GameObject.Find ("Sky Dome").GetComponent (typeof(TOD_Sky));
 		bool night =  ts.Cycle.Hour < 8 || ts.Cycle.Hour > 18;
@@ -35,10 +35,10 @@ public class Illumination : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		cc++;
-		if (cc > cc_max) {
+		frameCount++;
+		if (frameCount > checkInterval) {
 			CheckLight();
-			cc = 0;
+			frameCount = 0;
 		}
 		
 	}

@@ -9,15 +9,15 @@ public class nstolb : MonoBehaviour {
 	private Highway hw;
 	private bool nightPrepared;
 	public Transform[] lights;
-	private int cc;
-	private int cc_max;
+	private int frameCount;
+	private int checkInterval;
 	
 	// Use this for initialization
 	void Start () {
 		hw = (Highway)GameObject.Find ("highway").GetComponent (typeof(Highway));
 		nightPrepared = !hw.isNight;
 		// Random 200..399 frame interval staggers checks across poles.
-		cc_max = 200 + UnityEngine.Random.Range (0, 200);
+		checkInterval = 200 + UnityEngine.Random.Range (0, 200);
 		TOD_Sky ts = (TOD_Sky)GameObject.Find ("Sky Dome").GetComponent (typeof(TOD_Sky));
 		bool night =  ts.Cycle.Hour < 8 || ts.Cycle.Hour > 18;
 		for (int k=0;k<lights.Length;k++){
@@ -28,10 +28,10 @@ public class nstolb : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		cc++;
-		if (cc > cc_max) {
+		frameCount++;
+		if (frameCount > checkInterval) {
 			CheckLights();
-			cc = 0;
+			frameCount = 0;
 		}
 		
 	}
