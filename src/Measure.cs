@@ -66,7 +66,7 @@ public class Measure : MonoBehaviour {
 			}
 
 			// Converts m/s to km/h and keeps the peak.
-			result_maxspeed = Mathf.Max (result_maxspeed, (Mathf.Abs (car.rigidbody.velocity.z)) * 3.6f);
+			result_maxspeed = Mathf.Max (result_maxspeed, Mathf.Abs (car.rigidbody.velocity.z) * 3.6f);
 		}
 	}
 	
